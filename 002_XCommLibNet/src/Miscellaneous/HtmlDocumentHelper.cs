@@ -276,7 +276,7 @@ namespace X.CommLib.Net.Miscellaneous
         public static bool TryParseInputValueById(string webContent, string id, out string value)
         {
 
-            return TryParseInputValueByAttribute(webContent, @"Id", @"value", id, out value);
+            return TryParseInputValueByAttribute(webContent, @"id", @"value", id, out value);
         }
 
         private static string ToXPathLiteral(string value)

@@ -419,8 +419,10 @@ namespace X.CommLib.Net.WebRequestHelper
                 return new Uri(value, UriKind.Relative);
             }
 
-            var ub = new UriBuilder(Uri.UriSchemeHttp, host) { Path = value };
-            return ub.Uri;
+            // The target is resolved against the host, so its query stays a query; set as a path,
+            // the '?' would be escaped into it.
+            var ub = new UriBuilder(Uri.UriSchemeHttp, host);
+            return new Uri(ub.Uri, value);
         }
 
         static string LoadValueFromFiddlerFile(string keyName, string filePath, Encoding encoding = null)
