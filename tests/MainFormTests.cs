@@ -17,7 +17,7 @@ namespace Tests
     /// HttpStatusDetector's main window, built and shown as the program does, with its URL list
     /// in urllist.txt beside the running program.
     /// </summary>
-    public class MainFormTests : IDisposable
+    public partial class MainFormTests : IDisposable
     {
         private readonly string urlListFile = Path.Combine(Application.StartupPath, "urllist.txt");
         private readonly TestServer server = new TestServer();

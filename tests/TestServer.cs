@@ -20,6 +20,7 @@ namespace Tests
         {
             Port = FreePort();
             listener.Prefixes.Add(Url(string.Empty));
+            listener.Prefixes.Add("http://localhost:" + Port + "/");
             listener.Start();
             new Thread(Serve) { IsBackground = true }.Start();
         }

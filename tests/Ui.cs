@@ -70,6 +70,7 @@ namespace Tests
                 timer.Start();
                 open();
             }
+            Application.DoEvents();
             if (next != answers.Length)
             {
                 throw new InvalidOperationException(string.Format("{0} of {1} dialogs were shown", next, answers.Length));
