@@ -34,7 +34,8 @@ namespace Tests
         /// <summary>
         /// Runs open, answering each modal dialog it shows in turn: a DialogResult closes a message
         /// box with that button, a string is typed as a file dialog's file name and accepted, an
-        /// Action&lt;Form&gt; works the dialog itself. Returns the texts of the message boxes.
+        /// Action&lt;Form&gt; works the dialog itself. Returns the texts of the message boxes and the
+        /// file names that the file dialogs offered.
         /// </summary>
         public static List<string> Answer(Action open, params object[] answers)
         {
@@ -54,7 +55,9 @@ namespace Tests
                     var answer = answers[next++];
                     if (answer is string)
                     {
-                        dialog.Controls.OfType<ComboBox>().First(box => box.DropDownStyle == ComboBoxStyle.DropDown).Text = (string)answer;
+                        var fileName = dialog.Controls.OfType<ComboBox>().First(box => box.DropDownStyle == ComboBoxStyle.DropDown);
+                        messages.Add(fileName.Text);
+                        fileName.Text = (string)answer;
                         dialog.Controls.OfType<Button>().First(button => button.Text == "Save" || button.Text == "Open").PerformClick();
                     }
                     else if (answer is DialogResult)
