@@ -37,6 +37,7 @@ namespace Tests
             form?.Dispose();
             server.Dispose();
             File.Delete(urlListFile);
+            File.Delete(Manifest);
         }
 
         [Fact]

@@ -72,12 +72,10 @@ namespace Tests
                 };
                 timer.Start();
                 open();
+                // Dialogs shown when background work ends come after open returns.
+                WaitFor(() => next == answers.Length);
             }
             Application.DoEvents();
-            if (next != answers.Length)
-            {
-                throw new InvalidOperationException(string.Format("{0} of {1} dialogs were shown", next, answers.Length));
-            }
             return messages;
         }
 

@@ -65,10 +65,22 @@ namespace X.CommLib.Net.AutoUpdate
                 }
                 else if (MessageBox.Show(message + Environment.NewLine + Resources.AutoUpdate_OpenDownloadPage, Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
-                    Process.Start(result.Item2.AbsoluteUri);
+                    OpenDownloadPage(result.Item2);
                 }
             };
             worker.RunWorkerAsync();
+        }
+
+        private static void OpenDownloadPage(Uri page)
+        {
+            try
+            {
+                Process.Start(page.AbsoluteUri);
+            }
+            catch (Exception exception)
+            {
+                MessageBoxHelper.ShowError(exception.Message, exception);
+            }
         }
 
         /// <summary>
@@ -76,7 +88,10 @@ namespace X.CommLib.Net.AutoUpdate
         /// </summary>
         private static Tuple<string, Uri> CheckUpdate(string appName, string updateUrl)
         {
-            var manifestUri = new Uri(new Uri(new Uri(AppDomain.CurrentDomain.BaseDirectory), updateUrl), appName + ".json");
+            // The program's folder ends with a separator, so that a relative location is taken
+            // inside it.
+            var programFolder = new Uri(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + "/");
+            var manifestUri = new Uri(new Uri(programFolder, updateUrl), appName + ".json");
             using (var client = new WebClient { Encoding = Encoding.UTF8 })
             {
                 var manifest = JObject.Parse(client.DownloadString(manifestUri));
