@@ -12,7 +12,12 @@ namespace Tests
         [Fact]
         public void ResponseCookiesMergeIntoRequestCookiesAndContainer()
         {
-            var cookies = CookiesHelper.CombinCookies("sid=1; lang=zh", "sid=2; path=/; expires=Sat;28-Jan-2017 10:16:47 GMT; HttpOnly;lang=deleted;new=");
+            string cookies;
+            using (var server = new TestServer())
+            using (var response = WebRequest.Create(server.Url("cookies")).GetResponse())
+            {
+                cookies = CookiesHelper.CombinCookies(response, "sid=1; lang=zh");
+            }
             Assert.Equal("sid=2;lang=zh;new=", cookies);
 
             var container = new CookieContainer();
@@ -29,6 +34,13 @@ namespace Tests
             Assert.Equal("3", cookies["sid"]);
             Assert.Equal("x=y", cookies["a"]);
             Assert.Null(cookies["b"]);
+        }
+
+        [Fact]
+        public void FormatCookieDropsAttributesAndRejoinsDatesSplitAtTheirSemicolon()
+        {
+            Assert.Equal("PREF=ID=1:FF=0", CookiesHelper.FormatCookie("PREF=ID=1:FF=0; expires=Sat;28-Jan-2017 10:16:47 GMT; Path=/; domain=.x.test; HttpOnly"));
+            Assert.Equal(string.Empty, CookiesHelper.FormatCookie(" "));
         }
 
         [Fact]

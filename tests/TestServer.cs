@@ -9,7 +9,8 @@ namespace Tests
 {
     /// <summary>
     /// A local HTTP server: /ok 200, /moved 301, /missing 404, /error 500, /slow 200 after a
-    /// second, /page the HTML page set in Page; it counts the requests of each path.
+    /// second, /page the HTML page set in Page, /cookies 200 with three Set-Cookie headers; it
+    /// counts the requests of each path.
     /// </summary>
     internal sealed class TestServer : IDisposable
     {
@@ -89,12 +90,18 @@ namespace Tests
                 hits[path] = Hits(path) + 1;
                 UserAgent = context.Request.UserAgent;
             }
-            var codes = new Dictionary<string, int> { { "ok", 200 }, { "moved", 301 }, { "missing", 404 }, { "error", 500 }, { "slow", 200 }, { "page", 200 } };
+            var codes = new Dictionary<string, int> { { "ok", 200 }, { "moved", 301 }, { "missing", 404 }, { "error", 500 }, { "slow", 200 }, { "page", 200 }, { "cookies", 200 } };
             int code;
             context.Response.StatusCode = codes.TryGetValue(path, out code) ? code : 404;
             if (path == "moved")
             {
                 context.Response.RedirectLocation = Url("ok");
+            }
+            if (path == "cookies")
+            {
+                context.Response.Headers.Add("Set-Cookie", "sid=2; path=/; expires=Sat, 28-Jan-2040 10:16:47 GMT; HttpOnly");
+                context.Response.Headers.Add("Set-Cookie", "lang=deleted; path=/");
+                context.Response.Headers.Add("Set-Cookie", "new=");
             }
             if (path == "slow")
             {
