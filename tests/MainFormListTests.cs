@@ -18,7 +18,7 @@ namespace Tests
         private string[] Rows => List.Items.Cast<ListViewItem>().Select(item => item.SubItems[1].Text).ToArray();
 
         [Fact]
-        public void ImportFromTextFileReplacesTheSavedListAndMergesIt()
+        public void ImportFromTextFileMergesIntoTheListAndTheSavedFile()
         {
             var file = Path.GetTempFileName();
             File.WriteAllLines(file, new[] { "http://b.test/", "", "HTTP://A.TEST/", "http://c.test/" });
@@ -30,7 +30,7 @@ namespace Tests
                 Assert.True(Ui.Field<ToolStripMenuItem>(form, "rightMenuButtonItem").DropDown.Visible);
                 Ui.Answer(() => Ui.Field<ToolStripItem>(form, "importFromTextButtonX").PerformClick(), file);
                 Assert.Equal(new[] { "http://a.test/", "http://b.test/", "http://c.test/" }, Rows);
-                Assert.Equal(File.ReadAllLines(file), File.ReadAllLines(urlListFile));
+                Assert.Equal(Rows, File.ReadAllLines(urlListFile));
             }
             finally
             {
@@ -56,7 +56,7 @@ namespace Tests
             Assert.EndsWith("请输入域名", messages[2]);
             var links = new[] { "http://localhost:" + server.Port + "/a", "http://localhost:" + server.Port + "/b?x=1", "http://sub.localhost:" + server.Port + "/c" };
             Assert.Equal(new[] { "http://a.test/" }.Concat(links), Rows);
-            Assert.Equal(links, File.ReadAllLines(urlListFile));
+            Assert.Equal(Rows, File.ReadAllLines(urlListFile));
         }
 
         [Fact]

@@ -237,9 +237,12 @@ namespace StatusDetector
             }
             // Status encodes three states. 0 means not checked yet, -1 means all three attempts
             // gave no code, and any positive value is the HTTP status code itself.
-            info.Status = statusCode.HasValue ? (int)statusCode.Value : -1;
-            info.LastMessage = message;
-            info.LastUpTime = DateTime.Now;
+            lock (urlStatusInfos)
+            {
+                info.Status = statusCode.HasValue ? (int)statusCode.Value : -1;
+                info.LastMessage = message;
+                info.LastUpTime = DateTime.Now;
+            }
             UpdateStatusListView(info);
             return info.Status;
         }
@@ -914,10 +917,11 @@ namespace StatusDetector
 
         private void UpdateUrls(string[] urls)
         {
-            // Importing overwrites the saved list file with the new lines and then merges them.
-            // Entries already in memory stay, with their status and rows.
+            // Importing writes the new lines to the saved list file, merges them, and then saves
+            // the merged list. Entries already in memory stay, with their status and rows.
             File.WriteAllLines(urlListFile, urls);
             InitStatusInfos();
+            SaveUrlList();
             InitStatusListView();
         }
 

@@ -51,8 +51,11 @@ namespace StatusDetector
                 // Reached only after the well-formed check, so this constructor is not expected to
                 // throw on user input.
                 Uri uri = new Uri(url);
-                WebClient webclient = new WebClient();
-                string webContent = webclient.DownloadString(uri);
+                string webContent;
+                using (WebClient webclient = new WebClient())
+                {
+                    webContent = webclient.DownloadString(uri);
+                }
                 string[] urls = ParseUrls(webContent, uri);
 
                 if (getInnerUrl)
