@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Specialized;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -41,6 +42,9 @@ namespace Tests
         {
             Assert.Equal("PREF=ID=1:FF=0", CookiesHelper.FormatCookie("PREF=ID=1:FF=0; expires=Sat;28-Jan-2017 10:16:47 GMT; Path=/; domain=.x.test; HttpOnly"));
             Assert.Equal(string.Empty, CookiesHelper.FormatCookie(" "));
+            // Several Set-Cookie headers each keep their cookie.
+            var header = new NameValueCollection { { "Set-Cookie", "a=1; path=/" }, { "Set-Cookie", "b=2; path=/" } };
+            Assert.Equal("a=1;b=2", CookiesHelper.FormatCookie(header));
         }
 
         [Fact]

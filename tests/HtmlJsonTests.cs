@@ -24,6 +24,9 @@ namespace Tests
             var inputs = HtmlDocumentHelper.GetFormInputValues(Page, "login");
             Assert.Equal(new[] { "user", "pass", "ref" }, inputs.Keys);
             Assert.Equal("ann", inputs["user"]);
+            // Radio buttons share their name: the form is still read, the later value kept.
+            var radios = HtmlDocumentHelper.GetFormInputValues("<form><input type='radio' name='r' value='1'><input type='radio' name='r' value='2'></form>");
+            Assert.Equal("2", radios["r"]);
 
             Assert.Equal("ann", HtmlDocumentHelper.ParseInputValueByName(Page, "u"));
             Assert.Equal("none", HtmlDocumentHelper.ParseInputValueByName(Page, "missing", "none"));

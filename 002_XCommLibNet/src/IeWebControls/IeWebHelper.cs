@@ -42,9 +42,17 @@ namespace X.CommLib.Net.IeWebControls
 
 
             // ToList runs the query once before killing, so every "iexplore" process is found
-            // before the first Kill. A process that exits first makes Kill throw and stops the
-            // loop.
-            killIes.ToList().ForEach(process => process.Kill());
+            // before the first Kill. A process that has exited by then is skipped.
+            killIes.ToList().ForEach(process =>
+            {
+                try
+                {
+                    process.Kill();
+                }
+                catch (InvalidOperationException)
+                {
+                }
+            });
 
 
         }

@@ -129,9 +129,9 @@ namespace X.CommLib.Net.Miscellaneous
                         // A missing value attribute gives an empty string, so such fields are
                         // still sent as empty.
                         var value = inputNode.GetAttribute(@"value", string.Empty);
-                        // Dictionary.Add throws when two inputs share a key, such as radio buttons
-                        // with the same name.
-                        inputValues.Add(key, value);
+                        // Inputs that share a key, such as radio buttons with the same name,
+                        // keep the value of the last one.
+                        inputValues[key] = value;
                     }
                 }
             }

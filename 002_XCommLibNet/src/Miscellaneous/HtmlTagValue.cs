@@ -81,7 +81,7 @@ namespace X.CommLib.Net.Miscellaneous
             this.Text = string.Empty;
             // Takes the text between the first '>' and the next '<', so for "<a href='x'>Go</a>"
             // Text is "Go"; nested markup cuts it off at the first inner tag.
-            var match = Regex.Match(tag, ">(?<text>.*?)<");
+            var match = Regex.Match(tag, ">(?<text>.*?)<", RegexOptions.Singleline);
             var group = match.Groups["text"];
             if (!group.Success)
             {

@@ -193,7 +193,7 @@ namespace X.CommLib.Net.WebRequestHelper
             cookieString = Regex.Replace(cookieString, pattern, ",", RegexOptions.IgnoreCase);
 
             //去除没有用的Cookie属性
-            var removeKeys = new string[] { "Domain", "Path", "Expires", "HttpOnly", "Max-Age" };
+            var removeKeys = new string[] { "Domain", "Path", "Expires", "HttpOnly", "Max-Age", "Secure", "SameSite" };
             var cookieDictionary = SplitCookies(cookieString);
             // One Remove per name is enough because keys are case-insensitive and merged.
             // Attributes from several Set-Cookie entries ("path", "Path", "PATH") all collapse
@@ -211,9 +211,10 @@ namespace X.CommLib.Net.WebRequestHelper
         public static string FormatCookie(NameValueCollection header)
         {
             // Only one header is used, and Set-Cookie is preferred over Cookie when both exist.
-            var cookieString = header.Get("Set-Cookie") ?? header.Get("Cookie");
-            if (cookieString != null)
-                return FormatCookie(cookieString);
+            // Its several values are joined with ';', as FormatCookie splits them.
+            var cookieValues = header.GetValues("Set-Cookie") ?? header.GetValues("Cookie");
+            if (cookieValues != null)
+                return FormatCookie(string.Join(";", cookieValues));
             return string.Empty;
         }
 
