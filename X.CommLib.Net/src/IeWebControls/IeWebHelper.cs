@@ -10,9 +10,6 @@ namespace X.CommLib.Net.IeWebControls
     using X.CommLib.Office;
 
 
-    using string_t = System.String;
-
-
     public static class IeWebHelper
     {
 
@@ -34,7 +31,7 @@ namespace X.CommLib.Net.IeWebControls
             // before any browser is killed.
             Array.ForEach(keepIes, process => keepProcesses.Add(process.Id, process));
 
-            var processes = CacheIeProcess();
+            var processes = GetIeProcesses();
 
             // Processes are matched by Id only, so a keep entry still spares a browser started
             // later that reuses the same Id.
@@ -145,9 +142,9 @@ namespace X.CommLib.Net.IeWebControls
         /// <summary>递归方式获得这个元素的子节点</summary>
         /// <param name="element">The element.</param><param name="className">Name of the class.</param>
         /// <returns></returns>
-        public static IHTMLElement FindHtmlElementChildrenByClassName(IHTMLElement element, string_t className)
+        public static IHTMLElement FindHtmlElementChildrenByClassName(IHTMLElement element, string className)
         {
-            // The match is on the whole className string with the flag set to true, so an element
+            // The match is on the whole className string, ignoring case, so an element
             // with several classes matches only if the full string equals className.
             return FindHtmlElementChildren(element, htmlElement => htmlElement.className.Same(className, true), true);
         }
@@ -169,7 +166,7 @@ namespace X.CommLib.Net.IeWebControls
 
 
 
-        private static System.Collections.Generic.IEnumerable<System.Diagnostics.Process> CacheIeProcess()
+        private static IEnumerable<Process> GetIeProcesses()
         {
             return Process.GetProcessesByName("iexplore");
         }
