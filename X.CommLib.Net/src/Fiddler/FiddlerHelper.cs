@@ -24,7 +24,7 @@ namespace X.CommLib.Net.Fiddler
         static FiddlerHelper()
         {
             //设置CertMaker.dll文件路径
-            SetCertMarkerFilePath();
+            SetCertMakerFilePath();
 
             //操作日志事件绑定
             FiddlerApplication.OnNotification += (object sender, NotificationEventArgs args) =>
@@ -66,7 +66,7 @@ namespace X.CommLib.Net.Fiddler
         {
             // Clearing the stored pair first means the next LoadDefaultRootCertificate finds it
             // empty and creates a fresh root instead of reusing the deleted one.
-            SaveDefaultRootCertificateFromRegistry(null);
+            SaveDefaultRootCertificateToRegistry(null);
             return CertMaker.removeFiddlerGeneratedCerts(true);
         }
 
@@ -90,7 +90,7 @@ namespace X.CommLib.Net.Fiddler
             // Throws if creation, trust or reading back the prefs fails; nothing is written to the
             // registry in that case.
             certInfo = TrustRootCertificate();
-            SaveDefaultRootCertificateFromRegistry(certInfo);
+            SaveDefaultRootCertificateToRegistry(certInfo);
             return certInfo;
         }
 
@@ -100,8 +100,8 @@ namespace X.CommLib.Net.Fiddler
         /// <param name="certInfo"></param>
         public static void SetCertificationInfo(CertificateInfo certInfo)
         {
-            FiddlerApplication.Prefs.SetStringPref("fiddler.certmaker.bc.cert", certInfo.Cert);
-            FiddlerApplication.Prefs.SetStringPref("fiddler.certmaker.bc.key", certInfo.Key);
+            FiddlerApplication.Prefs.SetStringPref(CertificateInfo.CertDefault, certInfo.Cert);
+            FiddlerApplication.Prefs.SetStringPref(CertificateInfo.KeyDefault, certInfo.Key);
         }
 
         /// <summary>
@@ -111,11 +111,11 @@ namespace X.CommLib.Net.Fiddler
         {
             // Starts from Default and strips only RegisterAsSystemProxy, so the non-system-proxy
             // mode keeps every other default flag.
-            var flages = new EnumExtensions<FiddlerCoreStartupFlags>(new[] { FiddlerCoreStartupFlags.Default });
-            var setupFlages = systemProxy
+            var flags = new EnumExtensions<FiddlerCoreStartupFlags>(new[] { FiddlerCoreStartupFlags.Default });
+            var setupFlags = systemProxy
                 ? FiddlerCoreStartupFlags.Default
-                : flages.Remove(FiddlerCoreStartupFlags.RegisterAsSystemProxy);
-            var startParam = new StartParam { AppName = appName, Port = port, SetupFlages = setupFlages };
+                : flags.Remove(FiddlerCoreStartupFlags.RegisterAsSystemProxy);
+            var startParam = new StartParam { AppName = appName, Port = port, SetupFlages = setupFlags };
             return Start(startParam);
         }
         /// <summary>
@@ -215,8 +215,8 @@ namespace X.CommLib.Net.Fiddler
 
             var certInfo = new CertificateInfo
             {
-                Cert = GetStringPrefValue("fiddler.certmaker.bc.cert"),
-                Key = GetStringPrefValue("fiddler.certmaker.bc.key")
+                Cert = GetStringPrefValue(CertificateInfo.CertDefault),
+                Key = GetStringPrefValue(CertificateInfo.KeyDefault)
 
             };
             // Creating and trusting can report success while the prefs stay blank; that case
@@ -276,7 +276,7 @@ namespace X.CommLib.Net.Fiddler
         /// Passing null writes empty strings under both names rather than deleting the values,
         /// which LoadDefaultRootCertificateFromRegistry then treats as empty.
         /// </summary>
-        private static void SaveDefaultRootCertificateFromRegistry(CertificateInfo certInfo = null)
+        private static void SaveDefaultRootCertificateToRegistry(CertificateInfo certInfo = null)
         {
             Action<string, string> setAction = (string valueKey, string value) =>
             {
@@ -303,7 +303,7 @@ namespace X.CommLib.Net.Fiddler
             OnLoggingEvent?.Invoke(null, new LoggingEventArgs(loggingMessage, null));
         }
 
-        private static void SetCertMarkerFilePath()
+        private static void SetCertMakerFilePath()
         {
             // The path follows the current directory at the time the type is first used, not the
             // executable's folder.
