@@ -298,8 +298,8 @@ namespace X.CommLib.Net.WebRequestHelper
             Trace.WriteLine(ShowInfoSeparate);
             Trace.WriteLine(string.Empty);
 
-            var params1 = TestLoadPostParamsFromChromeFile(file1, encoding);
-            var params2 = TestLoadPostParamsFromChromeFile(file2, encoding);
+            var params1 = LoadPostParamsFromFiddlerFile(file1, encoding);
+            var params2 = LoadPostParamsFromFiddlerFile(file2, encoding);
             Url.ShowCompareUrlQuery(params1, params2);
         }
 
@@ -377,7 +377,7 @@ namespace X.CommLib.Net.WebRequestHelper
             Trace.WriteLine(string.Empty);
         }
 
-        static string TestLoadPostParamsFromChromeFile(string filePath, Encoding encoding = null)
+        static string LoadPostParamsFromFiddlerFile(string filePath, Encoding encoding = null)
         {
             // Encoding.Default is the system ANSI code page, not UTF-8.
             encoding = encoding ?? Encoding.Default;
