@@ -29,9 +29,9 @@ namespace X.CommLib.Net.Miscellaneous
         {
             get
             {
-                string[] proerties = new string[_values.Count];
-                _values.Keys.CopyTo(proerties, 0);
-                return proerties;
+                string[] properties = new string[_values.Count];
+                _values.Keys.CopyTo(properties, 0);
+                return properties;
             }
         }
         /// <summary>
