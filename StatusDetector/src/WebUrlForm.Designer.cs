@@ -37,7 +37,7 @@ namespace StatusDetector
             this.circularProgress1 = new DevComponents.DotNetBar.Controls.CircularProgress();
             this.backgroundWorker = new System.ComponentModel.BackgroundWorker();
             this.innerHostTextBoxX = new DevComponents.DotNetBar.Controls.TextBoxX();
-            this.imoprtMemoLabelX = new DevComponents.DotNetBar.LabelX();
+            this.importMemoLabelX = new DevComponents.DotNetBar.LabelX();
             this.SuspendLayout();
             // webPageLabelX
             this.webPageLabelX.BackColor = System.Drawing.Color.White;
@@ -122,22 +122,22 @@ namespace StatusDetector
             this.innerHostTextBoxX.PreventEnterBeep = true;
             this.innerHostTextBoxX.Size = new System.Drawing.Size(145, 22);
             this.innerHostTextBoxX.TabIndex = 6;
-            // imoprtMemoLabelX
-            this.imoprtMemoLabelX.BackColor = System.Drawing.Color.White;
-            this.imoprtMemoLabelX.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-            this.imoprtMemoLabelX.ForeColor = System.Drawing.Color.Black;
-            this.imoprtMemoLabelX.Location = new System.Drawing.Point(74, 69);
-            this.imoprtMemoLabelX.Name = "imoprtMemoLabelX";
-            this.imoprtMemoLabelX.Size = new System.Drawing.Size(375, 23);
-            this.imoprtMemoLabelX.TabIndex = 7;
-            this.imoprtMemoLabelX.Text = "注：域名 abc.com 可以匹配主机名为 ***.abc.com 的链接";
+            // importMemoLabelX
+            this.importMemoLabelX.BackColor = System.Drawing.Color.White;
+            this.importMemoLabelX.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.importMemoLabelX.ForeColor = System.Drawing.Color.Black;
+            this.importMemoLabelX.Location = new System.Drawing.Point(74, 69);
+            this.importMemoLabelX.Name = "importMemoLabelX";
+            this.importMemoLabelX.Size = new System.Drawing.Size(375, 23);
+            this.importMemoLabelX.TabIndex = 7;
+            this.importMemoLabelX.Text = "注：域名 abc.com 可以匹配主机名为 ***.abc.com 的链接";
             // WebUrlForm
             this.AcceptButton = this.getButtonX;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.cancelButtonX;
             this.ClientSize = new System.Drawing.Size(461, 136);
-            this.Controls.Add(this.imoprtMemoLabelX);
+            this.Controls.Add(this.importMemoLabelX);
             this.Controls.Add(this.innerHostTextBoxX);
             this.Controls.Add(this.circularProgress1);
             this.Controls.Add(this.getButtonX);
@@ -168,6 +168,6 @@ namespace StatusDetector
         private DevComponents.DotNetBar.Controls.CircularProgress circularProgress1;
         private System.ComponentModel.BackgroundWorker backgroundWorker;
         private DevComponents.DotNetBar.Controls.TextBoxX innerHostTextBoxX;
-        private DevComponents.DotNetBar.LabelX imoprtMemoLabelX;
+        private DevComponents.DotNetBar.LabelX importMemoLabelX;
     }
 }

@@ -152,7 +152,7 @@ namespace StatusDetector
             this.TitleText = GlobalLangManager.LangManager.GetString("WebUrlForm_Title");
             webPageLabelX.Text = GlobalLangManager.LangManager.GetString("WebUrlForm_WebPageLable");
             getInnerUrlCheckBoxX.Text = GlobalLangManager.LangManager.GetString("WebUrlForm_GetInnerUrlCheckBox");
-            imoprtMemoLabelX.Text = GlobalLangManager.LangManager.GetString("WebUrlForm_ImportMemo");
+            importMemoLabelX.Text = GlobalLangManager.LangManager.GetString("WebUrlForm_ImportMemo");
             getButtonX.Text = GlobalLangManager.LangManager.GetString("WebUrlForm_OkButton");
             cancelButtonX.Text = GlobalLangManager.LangManager.GetString("WebUrlForm_CancelButton");
         }
