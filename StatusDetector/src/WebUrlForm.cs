@@ -139,9 +139,8 @@ namespace StatusDetector
             // compared.
             string[] result = urls
                 .Select(url => new { url, uri = new Uri(url) })
-                .Select(e => new { e, host = e.uri.Host })
-                .Where(e => X.CommLib.Net.Miscellaneous.Url.HostInDomainList(e.host, domainList, true))
-                .Select(e => e.e.url)
+                .Where(e => X.CommLib.Net.Miscellaneous.Url.HostInDomainList(e.uri.Host, domainList, true))
+                .Select(e => e.url)
                 .ToArray();
 
             return result;
