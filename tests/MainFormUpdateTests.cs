@@ -17,7 +17,7 @@ namespace Tests
         {
             WriteManifest("999.1.0.0");
             Open();
-            var message = Ui.Answer(() => Ui.Field<Button>(form, "checkUpdateuttonX").PerformClick(), DialogResult.No)[0];
+            var message = Ui.Answer(() => Ui.Field<Button>(form, "checkUpdateButtonX").PerformClick(), DialogResult.No)[0];
             Assert.StartsWith("[试用版] HttpStatusDetector 有新版本 999.1.0.0（当前版本 ", message);
             Assert.EndsWith("是否打开下载页面？", message);
         }
@@ -28,7 +28,7 @@ namespace Tests
             WriteManifest("0.0.0.1");
             Open();
             Assert.StartsWith("[试用版] HttpStatusDetector 已是最新版本（", LogLine);
-            var message = Ui.Answer(() => Ui.Field<Button>(form, "checkUpdateuttonX").PerformClick(), DialogResult.OK)[0];
+            var message = Ui.Answer(() => Ui.Field<Button>(form, "checkUpdateButtonX").PerformClick(), DialogResult.OK)[0];
             Assert.Equal(LogLine, message);
         }
 
@@ -37,7 +37,7 @@ namespace Tests
         {
             File.Delete(Manifest);
             Open();
-            var message = Ui.Answer(() => Ui.Field<Button>(form, "checkUpdateuttonX").PerformClick(), DialogResult.OK)[0];
+            var message = Ui.Answer(() => Ui.Field<Button>(form, "checkUpdateButtonX").PerformClick(), DialogResult.OK)[0];
             Assert.StartsWith("[试用版] HttpStatusDetector 检查更新失败：", message);
             Assert.Contains("HttpStatusDetector.json", message);
         }

@@ -56,7 +56,7 @@ namespace StatusDetector
         public MainForm()
         {
             InitializeComponent();
-            InitLanguangeUi();
+            InitLanguageUi();
             this.logFromAttacher = new Logs.LogFromAttacher(null, this);
             this.urlListFile = Path.Combine(Application.StartupPath, "urllist.txt");
         }
@@ -123,7 +123,7 @@ namespace StatusDetector
             ShowLog(message, exception);
         }
 
-        private void CheckUpdateuttonXClick(object sender, EventArgs e)
+        private void CheckUpdateButtonXClick(object sender, EventArgs e)
         {
             StartCheckUpdateWorker(false);
         }
@@ -518,7 +518,7 @@ namespace StatusDetector
             UpdateUrls(dialog.Urls);
         }
 
-        private void InitLanguangeUi()
+        private void InitLanguageUi()
         {
             var langMgr = GlobalLangManager.LangManager;
             this.threadNumberLabelX.Text = langMgr.GetString("MainForm_ThreadNumberLabel");
@@ -548,7 +548,7 @@ namespace StatusDetector
             this.invertSelectionButtonItem.Text = langMgr.GetString("MainForm_invertSelectionButtonItem");
             this.selectAllButtonItem.Text = langMgr.GetString("MainForm_selectAllButtonItem");
             this.startNowButtonItem.Text = langMgr.GetString("MainForm_startNowButtonItem");
-            this.checkUpdateuttonX.Text = langMgr.GetString("MainForm_checkUpdateuttonX");
+            this.checkUpdateButtonX.Text = langMgr.GetString("MainForm_checkUpdateuttonX");
         }
 
         private void InitStatusInfos()
@@ -593,7 +593,7 @@ namespace StatusDetector
             this.taskNumberComboBoxEx.SelectedItem = 3;
         }
 
-        private void InitUseragneComboBox()
+        private void InitUseragentComboBox()
         {
             var userAgents = new[] {
                 randomUseragentName,
@@ -701,7 +701,7 @@ namespace StatusDetector
                 ShowLog(GlobalLangManager.LangManager.GetString("MainForm_Log_LoadListView"));
                 InitStatusListView();
                 InitTaskNumberComboBox();
-                InitUseragneComboBox();
+                InitUseragentComboBox();
                 ShowLog(GlobalLangManager.LangManager.GetString("MainForm_Log_WaitStart"));
             }
             catch (Exception exc)
@@ -970,7 +970,7 @@ namespace StatusDetector
         private DevComponents.DotNetBar.ButtonItem importFromWebPageButtonX;
         private DevComponents.DotNetBar.ButtonX languageButtonX;
         private DevComponents.DotNetBar.ButtonItem startNowButtonItem;
-        private DevComponents.DotNetBar.ButtonX checkUpdateuttonX;
+        private DevComponents.DotNetBar.ButtonX checkUpdateButtonX;
         private DevComponents.DotNetBar.Bar bar1;
         private DevComponents.DotNetBar.LabelItem logLabelItem;
         private DevComponents.DotNetBar.ButtonItem logButtonItem;
@@ -1032,7 +1032,7 @@ namespace StatusDetector
             this.importFromTextButtonX = new DevComponents.DotNetBar.ButtonItem();
             this.importFromWebPageButtonX = new DevComponents.DotNetBar.ButtonItem();
             this.languageButtonX = new DevComponents.DotNetBar.ButtonX();
-            this.checkUpdateuttonX = new DevComponents.DotNetBar.ButtonX();
+            this.checkUpdateButtonX = new DevComponents.DotNetBar.ButtonX();
             this.bar1 = new DevComponents.DotNetBar.Bar();
             this.logButtonItem = new DevComponents.DotNetBar.ButtonItem();
             this.logLabelItem = new DevComponents.DotNetBar.LabelItem();
@@ -1569,19 +1569,19 @@ namespace StatusDetector
             this.languageButtonX.Text = "设置语言";
             this.languageButtonX.Click += new System.EventHandler(this.LanguageButtonXClick);
             // 
-            // checkUpdateuttonX
+            // checkUpdateButtonX
             // 
-            this.checkUpdateuttonX.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            this.checkUpdateuttonX.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
-            this.checkUpdateuttonX.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
-            this.checkUpdateuttonX.Location = new System.Drawing.Point(554, 316);
-            this.checkUpdateuttonX.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
-            this.checkUpdateuttonX.Name = "checkUpdateuttonX";
-            this.checkUpdateuttonX.Size = new System.Drawing.Size(110, 28);
-            this.checkUpdateuttonX.Style = DevComponents.DotNetBar.eDotNetBarStyle.OfficeMobile2014;
-            this.checkUpdateuttonX.TabIndex = 12;
-            this.checkUpdateuttonX.Text = "检测更新";
-            this.checkUpdateuttonX.Click += new System.EventHandler(this.CheckUpdateuttonXClick);
+            this.checkUpdateButtonX.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            this.checkUpdateButtonX.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+            this.checkUpdateButtonX.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
+            this.checkUpdateButtonX.Location = new System.Drawing.Point(554, 316);
+            this.checkUpdateButtonX.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.checkUpdateButtonX.Name = "checkUpdateButtonX";
+            this.checkUpdateButtonX.Size = new System.Drawing.Size(110, 28);
+            this.checkUpdateButtonX.Style = DevComponents.DotNetBar.eDotNetBarStyle.OfficeMobile2014;
+            this.checkUpdateButtonX.TabIndex = 12;
+            this.checkUpdateButtonX.Text = "检测更新";
+            this.checkUpdateButtonX.Click += new System.EventHandler(this.CheckUpdateButtonXClick);
             // 
             // bar1
             // 
@@ -1625,7 +1625,7 @@ namespace StatusDetector
             this.CaptionFont = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.ClientSize = new System.Drawing.Size(667, 490);
             this.Controls.Add(this.bar1);
-            this.Controls.Add(this.checkUpdateuttonX);
+            this.Controls.Add(this.checkUpdateButtonX);
             this.Controls.Add(this.languageButtonX);
             this.Controls.Add(this.rightContextMenuBar);
             this.Controls.Add(this.pictureBox2);
