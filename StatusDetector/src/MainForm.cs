@@ -382,8 +382,8 @@ namespace StatusDetector
 
         private string GetStatusDescription(int statusCode)
         {
-            // Descriptions are cached per code. The lock is needed because tooltips are built from
-            // worker threads while exports may read the cache too.
+            // Descriptions are cached per code. The lock keeps the cache safe for callers on any
+            // thread.
             lock (statusCodeDescriptions)
             {
                 if (!statusCodeDescriptions.ContainsKey(statusCode))
@@ -469,7 +469,7 @@ namespace StatusDetector
             var useragent = this.useragentComboBoxEx.GetControlValue<DevComponents.DotNetBar.Controls.ComboBoxEx, string>(control => control.Text);
             // An empty choice or the random entry picks one user agent per run, and every request
             // in that run uses it.
-            if ((string.IsNullOrWhiteSpace(useragent) || useragent == randomUseragentName) == true)
+            if (string.IsNullOrWhiteSpace(useragent) || useragent == randomUseragentName)
             {
                 var creator = new UseragentCreater();
                 useragent = creator.GetRandomUseragent();
@@ -756,7 +756,6 @@ namespace StatusDetector
                 var records = urlStatusInfos
                     .Values
                     .Select(info => new { info, status = GetStatusString(info) })
-                    .Select(e => new { e.info, e.status, description = GetStatusDescription(e.info.Status) })
                     .Where(e => (!codeHead.HasValue || codeHead.Value == (e.info.Status / 100)))
                     .Select(e => string.Format("{0},{1},{2}", FormatCsvCell(e.info.Url), FormatCsvCell(e.status), FormatCsvCell(e.info.LastMessage)));
                 File.WriteAllLines(fileName, records, Encoding.Default);
@@ -778,7 +777,6 @@ namespace StatusDetector
                 var records = urlStatusInfos
                     .Values
                     .Select(info => new { info, status = GetStatusString(info) })
-                    .Select(e => new { e.info, e.status, description = GetStatusDescription(e.info.Status) })
                     .Where(e => (!codeHead.HasValue || codeHead.Value == (e.info.Status / 100)))
                     .Select(e => new { csvUrl = e.info.Url, csvStatus = e.status, csvLastMessage = e.info.LastMessage });
                 // Data starts at row 2, below the header row. The order of the anonymous type's
@@ -805,7 +803,7 @@ namespace StatusDetector
                 this.startButtonX.Enabled = true;
                 // Inputs that would change the list or run settings stay disabled for the whole
                 // run.
-                Array.ForEach(new Control[] { importButtonX, cleanButtonX, deleteSelectItemButtonX, taskNumberComboBoxEx, timeSpanIntegerInput, useragentComboBoxEx }, but => but.Enabled = !running);
+                Array.ForEach(new Control[] { importButtonX, cleanButtonX, deleteSelectItemButtonX, taskNumberComboBoxEx, timeSpanIntegerInput, useragentComboBoxEx }, control => control.Enabled = !running);
                 this.startNowButtonItem.Enabled = !running;
             };
             // This is called from the worker thread, so the change is marshalled to the UI thread.
