@@ -689,12 +689,12 @@ namespace StatusDetector
         {
             try
             {
-                var titleObj = new ProductAppInfo();
-                this.TitleText = string.Format("{0} [{1}]", GlobalLangManager.LangManager.GetString("appName"), titleObj.FileVersion);
+                var appInfo = new ProductAppInfo();
+                this.TitleText = string.Format("{0} [{1}]", GlobalLangManager.LangManager.GetString("appName"), appInfo.FileVersion);
                 StartCheckUpdateWorker(true);
                 this.SetFormMoveWithControl();
                 this.TopWindow();
-                LoginForm.SeltariaLogin(titleObj.AssemblyTitle, this, ShowLog);
+                LoginForm.SeltariaLogin(appInfo.AssemblyTitle, this, ShowLog);
                 ShowLog(GlobalLangManager.LangManager.GetString("MainForm_Log_LoadUrls"));
                 // Entries must be loaded before the list view is built from them.
                 InitStatusInfos();
