@@ -57,14 +57,14 @@ namespace X.CommLib.Net.Miscellaneous
         /// <returns></returns>
         public static JToken ReadJobjectToken(JToken jtoken, string path)
         {
-            List<string> temp = new List<string>();
+            List<string> walkedKeys = new List<string>();
             // Keys are split on every '.', so a property name that itself contains a dot cannot be
             // reached; an empty path gives a single empty key.
             string[] ps = path.Split('.');
 
             foreach (var key in ps)
             {
-                temp.Add(key);
+                walkedKeys.Add(key);
                 // The indexer takes a string key, so a path segment cannot address an array
                 // element by position; Json.NET throws on an array or value token here rather than
                 // returning null.
@@ -73,7 +73,7 @@ namespace X.CommLib.Net.Miscellaneous
                 {
                     // The message carries the path walked so far, so for "a.b.c" failing at b it
                     // reports "a.b".
-                    throw new KeyNotFoundException(string.Format(Properties.Resources.JsonHelper_ReadJobjectToken_PropertyNotFound, string.Join(".", temp)));
+                    throw new KeyNotFoundException(string.Format(Properties.Resources.JsonHelper_ReadJobjectToken_PropertyNotFound, string.Join(".", walkedKeys)));
                 }
             }
             return jtoken;
