@@ -30,16 +30,15 @@ namespace X.CommLib.Net.Miscellaneous
 
             // Presized from Count so the list does not grow while copying. The copied navigators
             // can then be indexed.
-            List<XPathNavigator> linknodeList =
+            List<XPathNavigator> linkNodeList =
     new List<XPathNavigator>(linkNodes.Count);
 
             foreach (XPathNavigator node in linkNodes)
             {
-                linknodeList.Add(node);
+                linkNodeList.Add(node);
             }
 
-            XPathNavigator[] linkNodeArray = linknodeList.ToArray();
-            return linkNodeArray;
+            return linkNodeList.ToArray();
         }
 
 
