@@ -484,9 +484,9 @@ namespace StatusDetector
             {
                 return;
             }
-            Point topright = new Point(0, control.Height + 1);
-            Point realtopright = control.PointToScreen(topright);
-            rightMenuButtonItem.Popup(realtopright);
+            Point belowControl = new Point(0, control.Height + 1);
+            Point screenBelowControl = control.PointToScreen(belowControl);
+            rightMenuButtonItem.Popup(screenBelowControl);
         }
 
         private void ImportFromTextButtonXClick(object sender, EventArgs e)
