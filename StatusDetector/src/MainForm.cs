@@ -607,8 +607,7 @@ namespace StatusDetector
                 "YahooSeeker/1.2 (compatible; Mozilla 4.0; MSIE 5.5; yahooseeker at yahoo-inc dot com ; http://help.yahoo.com/help/us/shop/merchant/)",
                 "YahooSeeker-Testing/v3.9 (compatible; Mozilla 4.0; MSIE 5.5; http://search.yahoo.com/)"
             };
-            var items = Array.ConvertAll(userAgents, useragent => (object)useragent);
-            this.useragentComboBoxEx.Items.AddRange(items);
+            this.useragentComboBoxEx.Items.AddRange(userAgents);
             // The random user agent entry is selected by default.
             this.useragentComboBoxEx.SelectedIndex = 0;
         }
