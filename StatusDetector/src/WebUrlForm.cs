@@ -52,9 +52,9 @@ namespace StatusDetector
                 // throw on user input.
                 Uri uri = new Uri(url);
                 string webContent;
-                using (WebClient webclient = new WebClient())
+                using (WebClient webClient = new WebClient())
                 {
-                    webContent = webclient.DownloadString(uri);
+                    webContent = webClient.DownloadString(uri);
                 }
                 string[] urls = ParseUrls(webContent, uri);
 

@@ -543,13 +543,13 @@ namespace X.CommLib.Net.WebRequestHelper
 
         internal static void Test()
         {
-            var oldcookies = string.Empty;
+            var oldCookies = string.Empty;
             var googleResp = "PREF=ID=e66ba9da2b8fe3a9:FF=0:TM=1422526607:LM=1422526607:S=zvOkW7ZiQ-sX8p7R; expires=Sat;28-Jan-2017 10:16:47 GMT; path=/; domain=.google.com.mx;NID=67=kxrCoYT7CK8znhZXX8KBs3FkMzi_gba2czNn-vR_XjKSdZmKJ4Z3MOtF2v2aFx3YYLvrVZ1f9vLaBjTuvi21YrOwF0-vWmB8JztldkI0zD9DW-3hR_7V7g77iy0KAtn6; expires=Fri;31-Jul-2015 10:16:47 GMT; path=/; domain=.google.com.mx; HttpOnly";
             // The sample puts "expires=Xxx;dd-…" dates inside one string, which exercises the
             // semicolon rejoin and the attribute removal in FormatCookie.
-            var newcookies = CombinCookies(googleResp, oldcookies);
+            var newCookies = CombinCookies(googleResp, oldCookies);
             Console.WriteLine("new cookies");
-            Console.WriteLine(newcookies);
+            Console.WriteLine(newCookies);
         }
 
         /// <summary>
