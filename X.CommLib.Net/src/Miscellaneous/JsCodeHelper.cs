@@ -43,10 +43,8 @@ namespace X.CommLib.Net.Miscellaneous
         /// <returns></returns>
         public static long GetDateTime(DateTime dateTime)
         {
-            TimeSpan spans = dateTime - JsZeroDateTime;
-            double time = spans.TotalMilliseconds;
             // Convert.ToInt64 rounds to nearest even, so 1.5 ms becomes 2 and 2.5 ms becomes 2.
-            return Convert.ToInt64(time);
+            return Convert.ToInt64((dateTime - JsZeroDateTime).TotalMilliseconds);
         }
         /// <summary>
         /// Math.random
@@ -56,8 +54,7 @@ namespace X.CommLib.Net.Miscellaneous
         {
             // Seeding from a fresh Guid gives each call a different seed, avoiding the same value
             // from two Random instances made within one clock tick.
-            Random rm = new Random(Guid.NewGuid().GetHashCode());
-            return rm.NextDouble();
+            return new Random(Guid.NewGuid().GetHashCode()).NextDouble();
         }
     }
 }
