@@ -17,8 +17,7 @@ namespace X.CommLib.Net.RasManagement
             sb.AppendLine(String.Format("密码:{0}", this.Pass));
 
             // BookType is printed through its description rather than its raw value.
-            X.CommLib.Miscellaneous.ObjectDetailOutput jsonOut = new X.CommLib.Miscellaneous.ObjectDetailOutput(this.BookType);
-            sb.AppendLine(String.Format("地址本:{0}", jsonOut.GetDescription()));
+            sb.AppendLine(String.Format("地址本:{0}", new X.CommLib.Miscellaneous.ObjectDetailOutput(this.BookType).GetDescription()));
 
 
 
