@@ -155,8 +155,7 @@ namespace X.CommLib.Net.Fiddler
                 throw new SystemException("启动监听端口失败");
             }
 
-            var result = new StartResult { Port = port };
-            return result;
+            return new StartResult { Port = port };
         }
 
         /// <summary>
