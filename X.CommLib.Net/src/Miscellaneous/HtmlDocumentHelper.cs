@@ -51,17 +51,13 @@ namespace X.CommLib.Net.Miscellaneous
 
         public static XPathNavigator CreateNavigator(string content)
         {
-            var doc = CreateHtmlDocument(content);
-            var navigator = doc.CreateNavigator();
-            return navigator;
+            return CreateHtmlDocument(content).CreateNavigator();
         }
         public static XPathNavigator CreateNavigatorFromFile(string filePath, Encoding encoding = null)
         {
             // Without an encoding, the file is read with the system's ANSI code page.
             encoding = encoding ?? Encoding.Default;
-            var content = File.ReadAllText(filePath, encoding);
-            var navigator = CreateNavigator(content);
-            return navigator;
+            return CreateNavigator(File.ReadAllText(filePath, encoding));
         }
 
         public static string GenerateRegexBalancedConstructsRule(string begin, string end)
@@ -70,8 +66,7 @@ namespace X.CommLib.Net.Miscellaneous
             // it, so it should be one character and regex-escaped by the caller. With "<" and ">"
             // it matches "<a<b>c>" as a whole. The (?(Open)(?!)) part fails the match while any
             // opened group is still unclosed.
-            var regex = string.Format(@"{0}[^{0}{1}]*(((?'Open'{0})[^{0}{1}]*)+((?'-Open'{1})[^{0}{1}]*)+)*(?(Open)(?!)){1}", begin, end);
-            return regex;
+            return string.Format(@"{0}[^{0}{1}]*(((?'Open'{0})[^{0}{1}]*)+((?'-Open'{1})[^{0}{1}]*)+)*(?(Open)(?!)){1}", begin, end);
         }
 
 
