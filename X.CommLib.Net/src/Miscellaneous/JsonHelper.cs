@@ -160,8 +160,7 @@ namespace X.CommLib.Net.Miscellaneous
             }
             // Returns the JArray itself, not a copy; edits made through the result change the
             // source document.
-            JArray values = (JArray)jo;
-            return values;
+            return (JArray)jo;
         }
         /// <summary>
         /// 判断是否包含指定属性
