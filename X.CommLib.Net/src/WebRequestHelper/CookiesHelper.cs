@@ -42,8 +42,7 @@ namespace X.CommLib.Net.WebRequestHelper
 
             // Several Set-Cookie values are joined with ';' into one string. This is the same
             // separator that SplitCookies and FormatCookie expect.
-            var cookies = headerValues == null ? string.Empty : string.Join(";", headerValues);
-            return cookies;
+            return headerValues == null ? string.Empty : string.Join(";", headerValues);
         }
 
 
@@ -393,8 +392,7 @@ namespace X.CommLib.Net.WebRequestHelper
             {
                 throw new ApplicationException("参数行不存在");
             }
-            var paramsString = lines[paramLineIndex];
-            return paramsString;
+            return lines[paramLineIndex];
         }
 
         static Uri LoadUrlFromFiddlerFile(string filePath, Encoding encoding = null)
@@ -627,9 +625,7 @@ namespace X.CommLib.Net.WebRequestHelper
         {
             // With no encoding given, ReadAllText detects a byte order mark and otherwise reads
             // UTF-8.
-            var cookieString = File.ReadAllText(filePath);
-            var cookies = ParseCookiesFromChromeCookieString(cookieString);
-            return cookies;
+            return ParseCookiesFromChromeCookieString(File.ReadAllText(filePath));
         }
     }
 }
