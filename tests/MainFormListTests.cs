@@ -45,6 +45,21 @@ namespace Tests
             server.Page = "<a href='/a'>a</a><a href='b?x=1'>b</a><a href='http://sub.localhost:" + server.Port + "/c'>c</a>"
                 + "<a href='http://other.test/d'>d</a><a href='http://notlocalhost/e'>e</a>";
             Open("http://a.test/");
+            // A dialog closed after an error is disposed; left to the finalizer, it would be laid out
+            // again after its fonts are gone, which ends the program.
+            var disposed = 0;
+            for (var round = 0; round < 10; round++)
+            {
+                Ui.Answer(() => Ui.Field<ToolStripItem>(form, "importFromWebPageButtonX").PerformClick(),
+                    Work(string.Empty, false, null), DialogResult.OK, (Action<Form>)(dialog =>
+                    {
+                        dialog.Disposed += (sender, e) => disposed++;
+                        dialog.Close();
+                    }));
+            }
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Assert.Equal(10, disposed);
             var messages = Ui.Answer(() => Ui.Field<ToolStripItem>(form, "importFromWebPageButtonX").PerformClick(),
                 Work("not a url", false, null), DialogResult.OK,
                 Work(TestServer.Unanswered, false, null), DialogResult.OK,

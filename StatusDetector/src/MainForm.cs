@@ -510,12 +510,14 @@ namespace StatusDetector
 
         private void ImportFromWebPageButtonXClick(object sender, EventArgs e)
         {
-            var dialog = new WebUrlForm();
-            if (dialog.ShowDialog(this) != DialogResult.OK)
+            using (var dialog = new WebUrlForm())
             {
-                return;
+                if (dialog.ShowDialog(this) != DialogResult.OK)
+                {
+                    return;
+                }
+                UpdateUrls(dialog.Urls);
             }
-            UpdateUrls(dialog.Urls);
         }
 
         private void InitLanguageUi()
