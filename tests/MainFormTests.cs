@@ -21,11 +21,18 @@ namespace Tests
     {
         private readonly string urlListFile = Path.Combine(Application.StartupPath, "urllist.txt");
         private readonly TestServer server = new TestServer();
+        private readonly string desktop = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+        private readonly bool desktopMade;
         private MainForm form;
 
         public MainFormTests()
         {
             Thread.CurrentThread.CurrentUICulture = CultureInfo.GetCultureInfo("zh-CN");
+            // The file dialogs open in the Desktop, which Windows always has. Where the home has none,
+            // Mono's dialog can fall back to it and refuse every file with a message, so the tests
+            // make it for their run.
+            desktopMade = !Directory.Exists(desktop);
+            Directory.CreateDirectory(desktop);
         }
 
         private ListView List => Ui.Field<ListView>(form, "listViewEx");
@@ -38,6 +45,10 @@ namespace Tests
             server.Dispose();
             File.Delete(urlListFile);
             File.Delete(Manifest);
+            if (desktopMade)
+            {
+                Directory.Delete(desktop);
+            }
         }
 
         [Fact]
