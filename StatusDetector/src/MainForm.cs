@@ -230,15 +230,12 @@ namespace StatusDetector
                 // The URL may have been deleted or cleared while its request was running. In that
                 // case nothing is updated and -1 is returned.
                 urlStatusInfos.TryGetValue(url, out info);
-            }
-            if (info == null)
-            {
-                return -1;
-            }
-            // Status encodes three states. 0 means not checked yet, -1 means all three attempts
-            // gave no code, and any positive value is the HTTP status code itself.
-            lock (urlStatusInfos)
-            {
+                if (info == null)
+                {
+                    return -1;
+                }
+                // Status encodes three states. 0 means not checked yet, -1 means all three
+                // attempts gave no code, and any positive value is the HTTP status code itself.
                 info.Status = statusCode.HasValue ? (int)statusCode.Value : -1;
                 info.LastMessage = message;
                 info.LastUpTime = DateTime.Now;
